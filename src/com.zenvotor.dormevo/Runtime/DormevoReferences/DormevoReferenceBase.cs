@@ -1,0 +1,11 @@
+using System;
+using UnityEngine;
+
+namespace Dorretix
+{
+	[Serializable]
+	public class DormevoReferenceBase
+	{
+		public string Path;
+	}
+}

@@ -1,0 +1,7 @@
+namespace Dorretix
+{
+	[DormevoColor("#FFFFFF")]
+	public class DormevoAnimationFinishedEvent : DormevoCustomOwnerEvent<DormevoBaseController>
+	{
+	}
+}
