@@ -1,0 +1,6 @@
+namespace Dorretix
+{
+	public interface IDormevoTrack
+	{
+	}
+}
