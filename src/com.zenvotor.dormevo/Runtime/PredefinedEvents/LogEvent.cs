@@ -34,6 +34,14 @@ namespace Dorretix
 
 		private void Log(string message, Vector2 offset)
 		{
+			if (LogToConsole)
+			{
+				Debug.Log(message);
+			}
+			if (LogToGame)
+			{
+				DebugUtils.DrawText(message, Controller.transform.position + (Vector3)TextPosition + (Vector3)offset, TextColor);
+			}
 		}
 
 		private void LogStart(float currentFrame)
