@@ -43,8 +43,8 @@ namespace Dorretix
 		private float GetCurrentFrame(float currentNormalizedTime, bool animationLoops, float numFrames)
 		{
 			float clampedNormalizedTime = AnimationUtils.GetClampedNormalizedTime(currentNormalizedTime, animationLoops);
-			float num = Mathf.Max(1f, numFrames);
-			return Mathf.Min(Mathf.Abs(clampedNormalizedTime) * num, num - 0.001f);
+			float frameCount = Mathf.Max(1f, numFrames);
+			return Mathf.Min(Mathf.Abs(clampedNormalizedTime) * frameCount, frameCount - 0.001f);
 		}
 
 		public int GetAnimationIdxForAnimationHash(int animationHash)
@@ -73,86 +73,83 @@ namespace Dorretix
 				Reset(dormevoBaseController);
 				return;
 			}
-			(int, float, bool) currentAnimationState = dormevoBaseController.GetCurrentAnimationState();
-			int item = currentAnimationState.Item1;
-			float item2 = currentAnimationState.Item2;
-			bool item3 = currentAnimationState.Item3;
-			bool flag = false;
-			int animationIdxForAnimationHash = GetAnimationIdxForAnimationHash(item);
-			if (animationIdxForAnimationHash != m_PreviousAnimationIndex)
+			(int animationHash, float normalizedTime, bool looping) = dormevoBaseController.GetCurrentAnimationState();
+			bool animationChanged = false;
+			int animationIdx = GetAnimationIdxForAnimationHash(animationHash);
+			if (animationIdx != m_PreviousAnimationIndex)
 			{
-				flag = true;
+				animationChanged = true;
 				m_PreviousFrame = 0;
 			}
-			float x = ((animationIdxForAnimationHash != -1) ? GetCurrentFrame(item2, item3, Animations[animationIdxForAnimationHash].NumFrames) : (-1f));
-			int num = Mathf.FloorToInt(x);
-			bool flag2 = !flag && num < m_PreviousFrame;
+			float currentFrame = animationIdx != -1 ? GetCurrentFrame(normalizedTime, looping, Animations[animationIdx].NumFrames) : -1f;
+			int frame = Mathf.FloorToInt(currentFrame);
+			bool animationLooped = !animationChanged && frame < m_PreviousFrame;
 			if (m_PreviousAnimationIndex != -1)
 			{
-				DormevoAnimationData dormevoAnimationData = Animations[m_PreviousAnimationIndex];
-				bool flag3 = flag2 || flag;
-				for (int i = 0; i < dormevoAnimationData.Events.Count; i++)
+				DormevoAnimationData previousAnimationData = Animations[m_PreviousAnimationIndex];
+				bool endAllEvents = animationLooped || animationChanged;
+				for (int i = 0; i < previousAnimationData.Events.Count; i++)
 				{
-					DormevoEventBase dormevoEventBase = dormevoAnimationData.Events[i];
-					if (dormevoEventBase.IsTriggered && (flag3 || dormevoEventBase.LastFrame <= num))
+					DormevoEventBase dormevoEvent = previousAnimationData.Events[i];
+					if (dormevoEvent.IsTriggered && (endAllEvents || dormevoEvent.LastFrame <= frame))
 					{
-						EndEvent(dormevoBaseController, dormevoEventBase);
+						EndEvent(dormevoBaseController, dormevoEvent);
 					}
 				}
-				if (flag)
+				if (animationChanged)
 				{
-					for (int j = 0; j < dormevoAnimationData.Events.Count; j++)
+					for (int j = 0; j < previousAnimationData.Events.Count; j++)
 					{
-						AnimationEndEvent(dormevoAnimationData.Events[j]);
+						AnimationEndEvent(previousAnimationData.Events[j]);
 					}
 				}
 			}
-			if (animationIdxForAnimationHash != -1)
+			if (animationIdx != -1)
 			{
-				DormevoAnimationData dormevoAnimationData2 = Animations[animationIdxForAnimationHash];
-				for (int k = 0; k < dormevoAnimationData2.Events.Count; k++)
+				DormevoAnimationData currentAnimationData = Animations[animationIdx];
+				for (int k = 0; k < currentAnimationData.Events.Count; k++)
 				{
-					DormevoEventBase dormevoEventBase2 = dormevoAnimationData2.Events[k];
-					if (dormevoEventBase2.StartFrame > num)
+					DormevoEventBase dormevoEvent = currentAnimationData.Events[k];
+					if (dormevoEvent.StartFrame > frame)
 					{
 						break;
 					}
-					float progression = Mathf.Clamp01((x - (float)dormevoEventBase2.StartFrame) / (float)dormevoEventBase2.Duration);
-					if (dormevoEventBase2.IsTriggered)
+					float progression = Mathf.Clamp01((currentFrame - dormevoEvent.StartFrame) / dormevoEvent.Duration);
+					if (dormevoEvent.IsTriggered)
 					{
-						if (dormevoEventBase2.StartFrame <= num && dormevoEventBase2.LastFrame > num)
+						if (dormevoEvent.StartFrame <= frame && dormevoEvent.LastFrame > frame)
 						{
-							dormevoEventBase2.OnUpdate(progression);
+							dormevoEvent.OnUpdate(progression);
 						}
 						continue;
 					}
-					if (dormevoEventBase2.StartFrame <= num && dormevoEventBase2.LastFrame > num)
+					if (dormevoEvent.StartFrame <= frame && dormevoEvent.LastFrame > frame)
 					{
-						StartEvent(dormevoBaseController, dormevoEventBase2, x, progression);
+						StartEvent(dormevoBaseController, dormevoEvent, currentFrame, progression);
 					}
-					if (flag2)
+					if (animationLooped)
 					{
-						if (dormevoEventBase2.LastFrame <= num)
+						if (dormevoEvent.LastFrame <= frame)
 						{
-							StartEvent(dormevoBaseController, dormevoEventBase2, x, progression);
+							StartEvent(dormevoBaseController, dormevoEvent, currentFrame, progression);
 						}
 					}
-					else if (!flag)
+					else if (!animationChanged)
 					{
-						if (dormevoEventBase2.StartFrame > m_PreviousFrame && dormevoEventBase2.LastFrame <= num)
+						if (dormevoEvent.StartFrame > m_PreviousFrame && dormevoEvent.LastFrame <= frame)
 						{
-							SkipEvent(dormevoBaseController, dormevoEventBase2, x);
+							SkipEvent(dormevoBaseController, dormevoEvent, currentFrame);
 						}
 					}
-					else if (dormevoEventBase2.LastFrame <= num && dormevoEventBase2.SkipAlwaysOnAnimationFirstUpdate())
+					else if (dormevoEvent.LastFrame <= frame && dormevoEvent.SkipAlwaysOnAnimationFirstUpdate())
 					{
-						SkipEvent(dormevoBaseController, dormevoEventBase2, x);
+						SkipEvent(dormevoBaseController, dormevoEvent, currentFrame);
 					}
 				}
 			}
-			m_PreviousFrame = num;
-			m_PreviousAnimationHash = item;
-			m_PreviousAnimationIndex = animationIdxForAnimationHash;
+			m_PreviousFrame = frame;
+			m_PreviousAnimationHash = animationHash;
+			m_PreviousAnimationIndex = animationIdx;
 		}
 
 		public void Reset(DormevoBaseController dormevoBaseController)
