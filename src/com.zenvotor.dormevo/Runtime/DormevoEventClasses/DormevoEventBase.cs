@@ -72,29 +72,29 @@ namespace Dorretix
 			List<DormevoEventBase> events = dormevoAnimationData.Events;
 			if (events != null)
 			{
-				float num = Mathf.Max(currentFrame, StartFrame);
-				float num2 = LastFrame;
-				float num3 = num2 - num;
-				float num4 = 0f;
+				float fromFrame = Mathf.Max(currentFrame, StartFrame);
+				float toFrame = LastFrame;
+				float unscaledFrames = toFrame - fromFrame;
+				float timeLeftInFrames = 0f;
 				for (int i = 0; i < events.Count; i++)
 				{
-					if (events[i] is DormevoAnimationScaleEvent dormevoAnimationScaleEvent)
+					if (events[i] is DormevoAnimationScaleEvent scaleEvent)
 					{
-						float num5 = Mathf.Max(num, dormevoAnimationScaleEvent.StartFrame);
-						float num6 = Mathf.Min(num2, dormevoAnimationScaleEvent.LastFrame);
-						if (num5 >= num && num6 <= num2 && num5 < num6)
+						float scaleStartFrame = Mathf.Max(fromFrame, scaleEvent.StartFrame);
+						float scaleEndFrame = Mathf.Min(toFrame, scaleEvent.LastFrame);
+						if (scaleStartFrame >= fromFrame && scaleEndFrame <= toFrame && scaleStartFrame < scaleEndFrame)
 						{
-							float num7 = num6 - num5;
-							num4 += num7 / dormevoAnimationScaleEvent.TimeScale;
-							num3 -= num7;
+							float scaledFrames = scaleEndFrame - scaleStartFrame;
+							timeLeftInFrames += scaledFrames / scaleEvent.TimeScale;
+							unscaledFrames -= scaledFrames;
 						}
 					}
 				}
-				num4 += num3;
-				return num4 / dormevoAnimationData.FrameRate;
+				timeLeftInFrames += unscaledFrames;
+				return timeLeftInFrames / dormevoAnimationData.FrameRate;
 			}
-			float num8 = currentFrame - StartFrame;
-			return (float)(m_Duration - num8) / dormevoAnimationData.FrameRate;
+			float elapsedFrames = currentFrame - StartFrame;
+			return (m_Duration - elapsedFrames) / dormevoAnimationData.FrameRate;
 		}
 
 		public int LastFrame => StartFrame + Duration;
