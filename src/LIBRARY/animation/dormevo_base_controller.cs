@@ -154,10 +154,10 @@ namespace Dorretix
             {
                 int animationFrames = m_RuntimeData.Animations[index].NumFrames;
 
-                float currentTime   = AnimationUtils.GetClampedNormalizedTime(normalizedTime, looping);
-                float curTime       = currentTime * animationFrames;
+                float clampedNormalizedTime = AnimationUtils.GetClampedNormalizedTime(normalizedTime, looping);
+                float currentFrame          = clampedNormalizedTime * animationFrames;
 
-                return dormevoEvent.GetTimeLeft(curTime);
+                return dormevoEvent.GetTimeLeft(currentFrame);
             }
             else
             {

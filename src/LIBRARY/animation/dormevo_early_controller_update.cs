@@ -15,7 +15,7 @@ namespace Dorretix
 
         void Start()
         {
-            // DORMEVO note: Stop controller from updating on its own, this component drives it instead
+            // Stop controller from updating on its own, this component drives it instead
             m_Controller.enabled = false;
             m_Controller.Start();
 

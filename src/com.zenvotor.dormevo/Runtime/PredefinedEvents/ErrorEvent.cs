@@ -5,9 +5,9 @@ namespace Dorretix
 	{
 		public DormevoErrorEvent()
 		{
-			base.LogText = "Corrupted Data";
-			base.LogToConsole = true;
-			base.TextColor = Colors.OrangeRed;
+			LogText = "Corrupted Data";
+			LogToConsole = true;
+			TextColor = Colors.OrangeRed;
 		}
 	}
 }
