@@ -6,7 +6,7 @@ using Xunit;
 
 public class AuthoringTests
 {
-	// Job 13: the colour an event class is drawn in on the editor's timeline
+	// The colour an event class is drawn in on the editor's timeline
 	[Fact]
 	public void EventColourIsReadFromItsHexString()
 	{
@@ -16,7 +16,7 @@ public class AuthoringTests
 		Assert.Equal(new DormevoErrorEvent().TextColor, errorColour);
 	}
 
-	// Job 14: the asset the Dormevo editor authors animations in
+	// The asset the Dormevo editor authors animations in
 	[Fact]
 	public void EditorDataKeepsItsTimeStampInTheAsset()
 	{

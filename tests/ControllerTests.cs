@@ -2,7 +2,7 @@ using Dorretix;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1 to 3: the controller starts, updates, ends and skips the events as the Animator plays
+// The controller starts, updates, ends and skips the events as the Animator plays
 public class ControllerTests
 {
 	[Fact]

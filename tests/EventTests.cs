@@ -5,7 +5,7 @@ using Dorretix;
 using UnityEngine;
 using Xunit;
 
-// Jobs 4 to 12: the controller's queries and the predefined events
+// The controller's queries and the predefined events
 public class EventTests
 {
 	static ParticleSystem Sparks(out DormevoReference<ParticleSystem> reference)
